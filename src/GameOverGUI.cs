@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameOverGUI : MonoBehaviour {
+	// Set by detatchCheck when the train derails.
+	public static bool gameOver;
+}
