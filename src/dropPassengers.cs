@@ -56,6 +56,7 @@ public class dropPassengers : MonoBehaviour {
 		       // 0 on board the previous randomNum stays.
 		       randomNum = Random.Range(1,totalPassengers + 1);
 		       tempRandom = randomNum;
+		       dropToggle = true;
 			}
 		}
 	}

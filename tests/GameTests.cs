@@ -9,6 +9,7 @@ public class GameTests
 	GameObject[] cars;
 	Collider lead;
 	UISprite alert;
+	Passengers load;
 
 	GameObject Make(string name, float z = 0, string tag = "Untagged")
 	{
@@ -42,7 +43,8 @@ public class GameTests
 	{
 		Application.LoadLevel(level);
 		var train = Make("Train", 0, "Train");
-		train.AddComponent<Passengers>().onBoard = onBoard;
+		load = train.AddComponent<Passengers>();
+		load.onBoard = onBoard;
 		var alertGo = Make("Alert");
 		alert = alertGo.AddComponent<UISprite>();
 		alertGo.AddComponent<TweenAlpha>();
@@ -71,6 +73,21 @@ public class GameTests
 		check.car3 = cars[2];
 		cars[0].GetComponent<NavMeshAgent>().speed = speed;
 		Send("Start");
+	}
+
+	// A stop with its drop point at z 60, entered by the lead car.
+	dropPassengers Stop(string level, int onBoard, float speed = 0)
+	{
+		Track(level, onBoard, speed);
+		var stop = Make("Stop").AddComponent<dropPassengers>();
+		stop.prefabToDrop = new GameObject("Box") { tag = "Drop" };
+		stop.prefabToDrop.SetActive(false);
+		stop.dropPoint = Make("DropPoint", 60);
+		stop.passengerdropSprite = Make("DropSprite");
+		stop.passengerdropLabel = Make("DropLabel").AddComponent<UILabel>();
+		stop.gameObject.SendMessage("Start");
+		stop.gameObject.SendMessage("OnTriggerEnter", lead);
+		return stop;
 	}
 
 	switchCar Switch(params GameObject[] headlights)
@@ -234,5 +251,53 @@ public class GameTests
 		target.transform.position = new Vector3(0, 0, 50);
 		Frames(50);
 		Assert.Equal(10f, follower.transform.position.z, 3);
+	}
+
+	[Theory]
+	[InlineData("Track02", "Passengers dropped: ")]
+	[InlineData("TrackCity", "Cargo Boxes delivered: ")]
+	public void Stop_drops_the_drawn_number_one_every_1_5_s(string level, string label)
+	{
+		Screen.width = 1920;
+		Screen.height = 1200;
+		var stop = Stop(level, 3);
+		int due = stop.randomNum;
+		Assert.InRange(due, 1, 3);
+		Frames(70);
+		Assert.Equal(0, stop.numDropped);
+		Frames(10);
+		Assert.Equal(1, stop.numDropped);
+		Frames(75 * due);
+		Assert.Equal(due, stop.numDropped);
+		Assert.Equal(3 - due, load.onBoard);
+		Assert.Equal(label + due + " / " + due, stop.passengerdropLabel.text);
+		Assert.False(stop.dropToggle);
+		Assert.Equal(60f, GameObject.FindGameObjectWithTag("Drop").transform.position.z);
+		Assert.Equal(new[] { 1.5f, 1.5f }, new[] { GUI.matrix.m00, GUI.matrix.m11 });
+	}
+
+	[Theory]
+	[InlineData(3, 6)]
+	[InlineData(0, 0)]
+	public void No_drop_runs_above_speed_5_or_with_nobody_on_board(int onBoard, float speed)
+	{
+		var stop = Stop("Track02", onBoard, speed);
+		Assert.Equal(onBoard > 0, stop.dropToggle);
+		Frames(200);
+		Assert.Equal(0, stop.numDropped);
+		Assert.Equal(onBoard, load.onBoard);
+	}
+
+	[Fact]
+	public void Drop_count_resets_100_s_after_the_train_leaves_the_stop()
+	{
+		var stop = Stop("Track02", 3);
+		Frames(80 + 75 * stop.randomNum);
+		stop.gameObject.SendMessage("OnTriggerExit", lead);
+		int left = load.onBoard;
+		Frames(5000);
+		Assert.Equal(0, stop.numDropped);
+		Assert.False(stop.dropToggle);
+		Assert.Equal(left, load.onBoard);
 	}
 }
