@@ -28,7 +28,7 @@ void Send(string message)
 // The three train models a switchCar shows, only the first at first, each with a headlight.
 GameObject[] Models(switchCar sw)
 {
-	var models = new[] { Make("PassengerTrain"), Make("CityTrain"), Make("CargoTrain") };
+	var models = new[] { Make("TrainModel1"), Make("TrainModel2"), Make("TrainModel3") };
 	var lights = new GameObject[3];
 	for (int i = 0; i < 3; i++)
 	{

@@ -55,7 +55,7 @@ public class switchCar : MonoBehaviour {
 	void Update () {
 	if(levelDiff)
 		{
-			if(index == 1 || index == 2)
+			if(index == 1 || index == 3)
 			{
 				trainLabel.text = "Passenger Train";
 			}

@@ -93,9 +93,9 @@ public class GameTests
 	switchCar Switch(params GameObject[] headlights)
 	{
 		var sw = Make("Switch").AddComponent<switchCar>();
-		sw.car1 = Make("PassengerTrain");
-		sw.car2 = Make("CityTrain");
-		sw.car3 = Make("CargoTrain");
+		sw.car1 = Make("TrainModel1");
+		sw.car2 = Make("TrainModel2");
+		sw.car3 = Make("TrainModel3");
 		sw.car2.SetActive(false);
 		sw.car3.SetActive(false);
 		sw.trainLabel = Make("Label").AddComponent<UILabel>();
@@ -115,7 +115,7 @@ public class GameTests
 		switchCar.index = 1;
 		var sw = Switch();
 		Send("Start");
-		foreach (var (index, label) in new[] { (2, "Passenger Train"), (3, "Cargo Train"), (1, "Passenger Train") })
+		foreach (var (index, label) in new[] { (2, "Cargo Train"), (3, "Passenger Train"), (1, "Passenger Train") })
 		{
 			sw.gameObject.SendMessage("nextTrain");
 			Frames(1);
