@@ -13,7 +13,7 @@ public class dropPassengers : MonoBehaviour {
 	public GameObject cart;
 	public float restoreTimer;
 	public bool toggleRestore;
-	private int tempRandom;
+	private int numToDrop;
 	public GUIStyle numToDropS;
 	public Rect numToDropR;
 	public bool passenger;
@@ -55,7 +55,7 @@ public class dropPassengers : MonoBehaviour {
 		       // Upper bound is exclusive for ints, so the drop count is 1..totalPassengers; with
 		       // 0 on board the previous randomNum stays.
 		       randomNum = Random.Range(1,totalPassengers + 1);
-		       tempRandom = randomNum;
+		       numToDrop = randomNum;
 		       dropToggle = true;
 			}
 		}
@@ -82,12 +82,12 @@ public class dropPassengers : MonoBehaviour {
 			if (passenger)
 			{
 				NGUITools.SetActive(passengerdropSprite, true);
-				passengerdropLabel.text = "Passengers dropped: " + numDropped + " / " + tempRandom;
+				passengerdropLabel.text = "Passengers dropped: " + numDropped + " / " + numToDrop;
 			}
 			else
 			{
 				NGUITools.SetActive(passengerdropSprite, true);
-				passengerdropLabel.text = "Cargo Boxes delivered: " + numDropped + " / " + tempRandom;
+				passengerdropLabel.text = "Cargo Boxes delivered: " + numDropped + " / " + numToDrop;
 			}
 		}
 	}
